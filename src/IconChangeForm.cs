@@ -62,7 +62,7 @@ namespace IconChangeTool
 
             foreach (string fileName in Files)
             {
-                var shell = (WshShell)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("72C24DD5-D70A-438B-8A42-98424B88AFB8")));
+                var shell = new WshShell();
                 var shortCut = (IWshShortcut)shell.CreateShortcut(fileName);
                 string DirPath2 = Path.GetDirectoryName(shortCut.TargetPath);
                 // Exact, case-sensitive string match, so the registry text must equal the shortcut
