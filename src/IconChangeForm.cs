@@ -78,6 +78,11 @@ namespace IconChangeTool
                     ImagePathDefault = System.IO.Path.Combine(DirPath2, "ImagesUserDefault");
                 }
             }
+            if (LnkPath == null)
+            {
+                MessageBox.Show("未找到软件安装路径");
+                this.Enabled = false;
+            }
         }
 
         private string ReadRegistSoftWarePath()
@@ -86,11 +91,12 @@ namespace IconChangeTool
             {
                 RegistryKey retkey = Registry.CurrentUser;
 
-                RegistryKey rk2 = retkey.OpenSubKey(@"SoftWare\EmpXC3000S", true);
-
-                // A missing key or value throws here, and the catch turns that into an empty
-                // string.
-                return rk2.GetValue("ShortcutTargetPathAndName").ToString();
+                using (RegistryKey rk2 = retkey.OpenSubKey(@"SoftWare\EmpXC3000S", true))
+                {
+                    // A missing key or value throws here, and the catch turns that into an empty
+                    // string.
+                    return rk2.GetValue("ShortcutTargetPathAndName").ToString();
+                }
 
             }
             catch { }

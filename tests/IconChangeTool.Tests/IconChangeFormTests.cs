@@ -136,9 +136,16 @@ namespace IconChangeTool.Tests
             Assert.Equal(new Size(40, 40), Preview("pictureBox_Logo"));
         }
 
-        [Fact]
-        public void StartWithoutTheRegistryValueWarnsAndDisablesTheForm()
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void StartWithoutTheRegistryValueOrItsShortcutWarnsAndDisablesTheForm(bool registered)
         {
+            if (registered)
+            {
+                Install();
+                System.IO.File.Delete(Shortcut);
+            }
             Answer(dialog => dialog.Close());
             Open();
 
