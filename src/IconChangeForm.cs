@@ -29,7 +29,7 @@ namespace IconChangeTool
 
 
         const int MAX_PATH = 260;
-        const int CSIDL_COMMON_DESKTOPDIRECTORY = (int)0x19;
+        const int CSIDL_COMMON_DESKTOPDIRECTORY = 0x19;
         [DllImport("shfolder.dll", CharSet = CharSet.Auto)] static extern int SHGetFolderPath(IntPtr hwndOwner, int nFolder, IntPtr hToken, int dwFlags, StringBuilder lpszPath);
 
         public IconChangeForm()
@@ -48,7 +48,7 @@ namespace IconChangeTool
             // Both the all-users and the current user's desktop are scanned; if several shortcuts
             // match, the last one found wins.
             var Files = Directory.GetFiles(path, "*.lnk").ToList();
-            Files.AddRange(Directory.GetFiles(userPath, "*.lnk").ToList());
+            Files.AddRange(Directory.GetFiles(userPath, "*.lnk"));
 
             string setPath = ReadRegistSoftWarePath();
             if (string.IsNullOrEmpty(setPath))
