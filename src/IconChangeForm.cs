@@ -69,7 +69,6 @@ namespace IconChangeTool
                 // target as stored.
                 if (shortCut.TargetPath==setPath)
                 {
-                    string IconLocation = shortCut.IconLocation;//图片路径
                     LnkPath = shortCut;
 
                     // Example: a target of C:\App\App.exe gives C:\App\ImagesUser and
@@ -115,7 +114,7 @@ namespace IconChangeTool
                     pictureBox_Icon.Image = GetImageFromFile(ImagePath + @"\MainFrom.ico");
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
             }
             try
