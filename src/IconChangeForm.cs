@@ -17,7 +17,7 @@ namespace IconChangeTool
         /// Shortcut whose target equals the install path read from the registry; stays null when no
         /// desktop shortcut matches.
         /// </summary>
-        IWshShortcut LnkPath;
+        IWshShortcut AppShortcut;
         string ImagePath;
         /// <summary>
         /// Folder of factory files that the reset button copies back into ImagePath.
@@ -64,20 +64,20 @@ namespace IconChangeTool
             {
                 var shell = new WshShell();
                 var shortCut = (IWshShortcut)shell.CreateShortcut(fileName);
-                string DirPath2 = Path.GetDirectoryName(shortCut.TargetPath);
+                string TargetDirPath = Path.GetDirectoryName(shortCut.TargetPath);
                 // Exact, case-sensitive string match, so the registry text must equal the shortcut
                 // target as stored.
                 if (shortCut.TargetPath==setPath)
                 {
-                    LnkPath = shortCut;
+                    AppShortcut = shortCut;
 
                     // Example: a target of C:\App\App.exe gives C:\App\ImagesUser and
                     // C:\App\ImagesUserDefault.
-                    ImagePath = System.IO.Path.Combine(DirPath2, "ImagesUser");
-                    ImagePathDefault = System.IO.Path.Combine(DirPath2, "ImagesUserDefault");
+                    ImagePath = System.IO.Path.Combine(TargetDirPath, "ImagesUser");
+                    ImagePathDefault = System.IO.Path.Combine(TargetDirPath, "ImagesUserDefault");
                 }
             }
-            if (LnkPath == null)
+            if (AppShortcut == null)
             {
                 MessageBox.Show("未找到软件安装路径");
                 this.Enabled = false;
@@ -152,8 +152,8 @@ namespace IconChangeTool
 
                     // The shortcut keeps the path of the picked file, not the copy, and it is
                     // saved before the copy, so a failed copy still leaves it changed.
-                    LnkPath.IconLocation = IconPath;
-                    LnkPath.Save();
+                    AppShortcut.IconLocation = IconPath;
+                    AppShortcut.Save();
 
                     if (!Directory.Exists(ImagePath))
                     {
@@ -233,8 +233,8 @@ namespace IconChangeTool
                         System.IO.File.Copy(item, ImagePath + @"\" + fileName, true);
                     }
 
-                    LnkPath.IconLocation = ImagePath + @"\MainFrom.ico";
-                    LnkPath.Save();
+                    AppShortcut.IconLocation = ImagePath + @"\MainFrom.ico";
+                    AppShortcut.Save();
                 }
                 else { MessageBox.Show("恢复出厂设置失败！"); }
             }
